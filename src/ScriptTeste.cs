@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour with no effect when attached.
+/// </summary>
+public class ScriptTeste : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+    }
+
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+
+}
