@@ -20,10 +20,6 @@ public class ControladorCentrifuga : MonoBehaviour
     {
 
 
-        // ContarTempo runs here and again below while in use, so the timer may advance twice per
-        // frame.
-        centrifuga.ContarTempo();
-
         if (Vector3.Distance(Camera.main.transform.position, objCentrifuga.transform.position) <= 1.5)
         {
             interfaces.AtivarEquipamento("Centrifuga");

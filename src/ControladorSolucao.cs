@@ -192,9 +192,9 @@ public class ControladorSolucao : MonoBehaviour
     public void Injetar()
     {
 
-        // Putting a different liquid into a bottle marks it contaminated; the dispense still
-        // happens.
-        if (GetNomeSolucao(indexManipulacao) != this.liquidoInjecao)
+        // Putting a different liquid into a bottle (its child liquid object) marks it
+        // contaminated; the dispense still happens.
+        if (solucao[indexManipulacao].transform.GetChild(0).name != this.liquidoInjecao)
         {
 
             solucao[indexManipulacao].SetEstaContaminado(true);
@@ -221,9 +221,7 @@ public class ControladorSolucao : MonoBehaviour
 
     public void SetLiquidoInjecao(string liquidoInjecao)
     {
-        // Drops the first 7 characters of the given name before comparing with bottle names; names
-        // shorter than 7 throw.
-        this.liquidoInjecao = liquidoInjecao.Substring(7);
+        this.liquidoInjecao = liquidoInjecao;
     }
 
     public int VerificarContaminacao()

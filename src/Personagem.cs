@@ -16,7 +16,7 @@ public class Personagem : MonoBehaviour //Script que dá os metodos de interaç�
     public GameObject placaDePCR;
     public static GameObject[] mtPlacaPCR;
     
-    public static string objetoEquipado;
+    public static string objetoEquipado = "";
     public static bool itemEquipado;
     public Texture2D cursor;
     public CursorMode cursorMode;

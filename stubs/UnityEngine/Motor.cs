@@ -19,6 +19,7 @@ namespace UnityEngine
         private static readonly Dictionary<string, Action> cenas = new Dictionary<string, Action>();
         private static readonly Dictionary<GameObject, GameObject> contatos = new Dictionary<GameObject, GameObject>();
         private static readonly List<(GameObject alvo, string mensagem, GameObject outro)> gatilhos = new List<(GameObject, string, GameObject)>();
+        private static readonly Dictionary<(Type, string), MethodInfo> metodos = new Dictionary<(Type, string), MethodInfo>();
         private static GameObject mirado;
         private static GameObject miradoAntes;
         internal static string cenaPendente;
@@ -181,8 +182,10 @@ namespace UnityEngine
         // Uma exceção numa mensagem vai para o registro e o quadro continua, como no motor.
         private static void Chamar(Component componente, string mensagem, params object[] argumentos)
         {
-            MethodInfo metodo = componente.GetType().GetMethod(mensagem, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
-                    null, argumentos.Select(a => a.GetType().IsSubclassOf(typeof(Collider)) ? typeof(Collider) : a.GetType()).ToArray(), null);
+            Type tipo = componente.GetType();
+            if (!metodos.TryGetValue((tipo, mensagem), out MethodInfo metodo))
+                metodos[(tipo, mensagem)] = metodo = tipo.GetMethod(mensagem, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+                        null, argumentos.Length == 0 ? Type.EmptyTypes : new[] { typeof(Collider) }, null);
             if (metodo == null || componente.destruido)
                 return;
             try
