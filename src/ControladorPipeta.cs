@@ -36,14 +36,14 @@ public class ControladorPipeta : MonoBehaviour
         VerificarDescartePonteira();
         InterfacePipetar();
 
-        // The bound is checked before adding, so 10.3 goes to 20.6 and no higher; float rounding
-        // could make 20.6 compare unequal, which is why both steps use the same literal.
+        // The bound is checked before adding, so 10.3 goes to 20.6 and no higher; the lower bound is
+        // compared as a float, as the volume is, so 10.3 does not go down to 0.
         if (Input.GetAxis("Mouse ScrollWheel") > 0 && pipeta.GetEmUso() && volumeProgramado < 20.6)
         { // forward
 
             volumeProgramado += (float)10.3;
         }
-        if (Input.GetAxis("Mouse ScrollWheel") < 0 && pipeta.GetEmUso() && volumeProgramado > 10.3)
+        if (Input.GetAxis("Mouse ScrollWheel") < 0 && pipeta.GetEmUso() && volumeProgramado > (float)10.3)
         { // backwards
             volumeProgramado -= (float)10.3;
         }

@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +12,10 @@ using Xunit;
 
 public abstract class Jogo : IDisposable
 {
+    // Os estáticos do jogo como estavam antes do primeiro teste, para cada teste começar como um jogo novo.
+    private static readonly Dictionary<FieldInfo, object> inicio = new[] { typeof(Avaliador), typeof(Personagem), typeof(PersonagemScript), typeof(UIFinalizacao) }
+            .SelectMany(tipo => tipo.GetFields(BindingFlags.Static | BindingFlags.Public)).ToDictionary(campo => campo, campo => campo.GetValue(null));
+
     protected readonly List<string> excecoes = new List<string>();
 
     protected Jogo()
@@ -31,12 +36,8 @@ public abstract class Jogo : IDisposable
 
     protected List<string> Iniciar(string cena)
     {
-        foreach (ArrayList lista in new[] { Avaliador.itensColetados, Avaliador.sequenciasPCR1, Avaliador.sequenciasPCR2, Avaliador.sequenciasExtracao, Avaliador.errosExtracao })
-            lista.Clear();
-        Avaliador.qtCliquesSaibaMais = Avaliador.qtCliquesMenu = Avaliador.qtAjudas = 0;
-        Avaliador.desistiu = Avaliador.leuSaibaMaisInteiroCrime = Avaliador.leuSaibaMaisInteiroLab = Avaliador.leuOCrime = Avaliador.ativarPainelNaMarra = false;
-        Personagem.objetoEquipado = "";
-        Personagem.itemEquipado = Personagem.travarMouse = PersonagemScript.travarMouse = UIFinalizacao.podeFinalizar = false;
+        foreach (var (campo, valor) in inicio)
+            campo.SetValue(null, valor is ArrayList lista ? new ArrayList(lista) : valor);
         return Hospedeiro.Iniciar(cena);
     }
 
