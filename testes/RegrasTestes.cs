@@ -211,4 +211,15 @@ public class RegrasTestes : Jogo
         Assert.Equal(6, quest.GetQtPassos());
         Assert.Equal("linha 6", quest.textoEtapas[5].text);
     }
+
+    [Fact]
+    public void EspectrofotometroRecusaTuboQueVoltouDeUmEquipamentoSemRotulo()
+    {
+        Iniciar("Laboratorio");
+
+        var recusa = Fazer(Bancada.Pegar(1).Concat(new[] { "mira termobloco", "tecla E", "tecla E", "mira espectro", "tecla E", "tecla R" }).ToArray());
+
+        Assert.Contains("Interfaces.erroEspectro: \"Você precisa rotular o microtubo antes de colocá-lo no Espectrofotometro\"", recusa);
+        Assert.False(No<ControladorDeExtracao>("Missao").GetControladorEspectro().GetEmUso());
+    }
 }
