@@ -6,7 +6,12 @@ public class Equipamento : MonoBehaviour {
 	private float tempo;
 	private Estado_Enum estadoAtual;
 
-	private int capacidadeDeItens, qtIntens;
+	/// <summary>
+	/// Filled by the Inspector when the engine adds the component, as the constructor below does
+	/// not run then.
+	/// </summary>
+	public int capacidadeDeItens;
+	private int qtIntens;
 
 	/// <summary>
 	/// Unity does not run constructors with arguments for components added through AddComponent, so
@@ -41,17 +46,18 @@ public class Equipamento : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The loop runs within a single frame, adding that frame's deltaTime until the limit is
-	/// passed, so no real time elapses.
+	/// Called once a frame: while in use it adds that frame's deltaTime until the limit is passed,
+	/// and the call after that sets FIM.
 	/// </summary>
 	public void ContadorDeTempo(float limite){
 		if(this.estadoAtual == Estado_Enum.EMUSO){
-			while(this.tempo <= limite){
+			if(this.tempo <= limite){
 				this.tempo += Time.deltaTime;
+				return;
 			}
 		}
 		
-		// Always sets FIM, even when not in use.
+		// Sets FIM once the limit is passed, and at once when not in use.
 		this.AtualizarEstadoFinal();
 	}
 	public void AtualizarEstadoFinal(){

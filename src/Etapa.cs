@@ -61,10 +61,9 @@ public class Etapa : MonoBehaviour {
 	
 		for(int i=0; i<passosDados.Count; i++){
 
-			// At 12 the index steps back to 11, so with 12 or more correct steps the index never
-			// passes 11. It assumes passosCertos holds at least 12 entries whenever the matching
-			// reaches that point.
-			if(contador == 12){
+			// Once every correct step is matched the index steps back to the last one, so it never
+			// passes the end of passosCertos (11 for the 12-step list).
+			if(contador == this.passosCertos.Count){
 				contador = contador -1;
 			}
 			if(passosDados[i].Equals(passosCertos[contador])){

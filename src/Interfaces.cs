@@ -261,14 +261,16 @@ public class Interfaces : MonoBehaviour
     }
 
     /// <summary>
-    /// The centrifuge always takes over the owner name; other equipment opens only when no
-    /// equipment owns the panel, so the first one to open it keeps it until it closes it.
+    /// The centrifuge always takes over the owner name, closing the general panel that its old owner
+    /// could no longer close; other equipment opens only when no equipment owns the panel, so the
+    /// first one to open it keeps it until it closes it.
     /// </summary>
     public void AtivarEquipamento(string nomeEquipamento)
     {
         if (nomeEquipamento.Equals("Centrifuga"))
         {
             centrifuga.SetActive(true);
+            equipamentos.SetActive(false);
             this.nomeEquipamento = nomeEquipamento;
         }
         else

@@ -29,9 +29,9 @@ public class InterfacesCrime : MonoBehaviour {
             PersonagemScript.travarMouse = true;
             ControlarAba ();
             if (abaAtual == 2) {
-                // Set only when net right turns equal the page count exactly; qtPaginas persists
-                // for the component's lifetime.
-                if (qtPaginas == secoesSaibaMais.Length) {
+                // Set only when net turns, right or left, equal the page count exactly; qtPaginas
+                // persists for the component's lifetime.
+                if (Mathf.Abs (qtPaginas) == secoesSaibaMais.Length) {
                     Avaliador.leuOCrime = true;
                 }
                 if (Input.GetKeyUp (KeyCode.LeftArrow) || Input.GetKeyUp (KeyCode.A)) {

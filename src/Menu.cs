@@ -31,9 +31,10 @@ public class Menu : MonoBehaviour {
             Personagem.travarMouse = true;
             ControlarAba ();
             if (abaAtual == 1) {
-                // The reading flag is set only when the net right-turn count equals the page count
-                // exactly. For example, 3 pages need 3 more right presses than left presses.
-                if (qtPaginas == secoesSaibaMais.Length) {
+                // The reading flag is set only when the net turn count equals the page count
+                // exactly. For example, 3 pages need 3 more right presses than left presses, or 3
+                // more left than right.
+                if (Mathf.Abs (qtPaginas) == secoesSaibaMais.Length) {
                     Avaliador.leuSaibaMaisInteiroLab = true;
                 }
                 if (Input.GetKeyUp (KeyCode.LeftArrow) || Input.GetKeyUp (KeyCode.A)) {

@@ -181,6 +181,7 @@ public class Quest : MonoBehaviour {
     public void limparFalasNPC () {
 
         falasNPC.Clear ();
+        falaAtual = 0;
     }
 
     public void falasIniciais () {

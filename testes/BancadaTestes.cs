@@ -290,7 +290,8 @@ public class BancadaTestes : Jogo
         GameObject bancada = GameObject.FindGameObjectWithTag("EquipamentosExtracao");
         Vidraria vidraria = bancada.AddComponent<Vidraria>();
         DescartePonteiras descarte = bancada.AddComponent<DescartePonteiras>();
-        Equipamento equipamento = new Equipamento(2);
+        Equipamento equipamento = bancada.AddComponent<Equipamento>();
+        equipamento.capacidadeDeItens = 2;
 
         vidraria.aumentarVolume();
         vidraria.aumentarVolume();
@@ -302,6 +303,9 @@ public class BancadaTestes : Jogo
             equipamento.InserirVidraria();
         equipamento.Usar();
         equipamento.ContadorDeTempo(1f);
+        var umQuadro = (Privado<float>(equipamento, "tempo"), Privado<Equipamento.Estado_Enum>(equipamento, "estadoAtual"));
+        for (int i = 0; i < 1000 && Privado<Equipamento.Estado_Enum>(equipamento, "estadoAtual") != Equipamento.Estado_Enum.FIM; i++)
+            equipamento.ContadorDeTempo(1f);
         vidraria.quebrar();
         Fazer("espera 0.02");
 
@@ -309,6 +313,7 @@ public class BancadaTestes : Jogo
         Assert.Equal((10, 0), (aceitos.Sum(), aceitos.Last()));
         Assert.Equal(10, descarte.ChekarLixo());
         Assert.Equal(2, Privado<int>(equipamento, "qtIntens"));
+        Assert.Equal((0.02f, Equipamento.Estado_Enum.EMUSO), umQuadro);
         Assert.True(Privado<float>(equipamento, "tempo") > 1f);
         Assert.Equal(Equipamento.Estado_Enum.FIM, Privado<Equipamento.Estado_Enum>(equipamento, "estadoAtual"));
         Assert.True(bancada == null);

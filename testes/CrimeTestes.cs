@@ -145,7 +145,7 @@ public class CrimeTestes : Jogo
     }
 
     [Fact]
-    public void MenuDoCrimeSoLeOCasoComTresPaginasLiquidasParaADireitaEVoltaAPrimeiraSecao()
+    public void MenuDoCrimeSoLeOCasoComTresPaginasLiquidasEVoltaAPrimeiraSecao()
     {
         Iniciar("Crime");
 

@@ -105,7 +105,7 @@ public class RegrasTestes : Jogo
         Assert.Equal("Termobloco", titulo);
         Assert.True(equipamentosFicou);
         Assert.False(interfaces.vortex.activeSelf);
-        Assert.True(interfaces.centrifuga.activeSelf && interfaces.equipamentos.activeSelf);
+        Assert.True(interfaces.centrifuga.activeSelf && !interfaces.equipamentos.activeSelf);
     }
 
     [Fact]
@@ -191,11 +191,29 @@ public class RegrasTestes : Jogo
         Fazer(Bancada.Tabs(14));
         Fazer("tecla F10");
 
-        foreach (string passo in new[] { "AddSobrenadante", "Ponteira", "AddSolucaoMIXPCR", "Termociclador" })
-            No<MicroTubo>("microtubo6").AddSequencia(passo);
+        // As amostras dão o sobrenadante e os tubos da placa fazem os três passos; o 6 vai ao termociclador duas vezes.
+        foreach (int tubo in Bancada.amostras)
+            No<MicroTubo>("microtubo" + tubo).AddSequencia("ExtrairSobrenadante");
+        foreach (int tubo in Bancada.novos)
+            foreach (string passo in new[] { "AddSobrenadante", "AddSolucaoMIXPCR", "Termociclador" })
+                No<MicroTubo>("microtubo" + tubo).AddSequencia(passo);
+        No<MicroTubo>("microtubo6").AddSequencia("Termociclador");
+        Fazer("espera 0.2");
         var falas = Fazer("tecla F9");
 
         Assert.Contains("Quest.textoNPC: \"Opa! Acho que alguma coisa aconteceu! Tem certeza que você realizou os passos corretamente?\"", falas);
+        SemExcecao();
+    }
+
+    [Fact]
+    public void FalasNovasComecamNaPrimeiraLinhaMesmoComODialogoAdiantado()
+    {
+        Iniciar("Laboratorio");
+        Fazer(Bancada.Tabs(3));
+
+        var falas = Fazer("tecla F10", "tecla F9");
+
+        Assert.Contains("Quest.textoNPC: \"Estamos chegando cada vez mais perto de descobrir o assassino! Você está fazendo um ótimo trabalho. Já pensou em trabalhar em um laboratório? rsrsrsrs\"", falas);
     }
 
     [Fact]

@@ -80,6 +80,11 @@ namespace UnityEngine
         {
             return (float)Math.Round(f);
         }
+
+        public static int Abs(int value)
+        {
+            return Math.Abs(value);
+        }
     }
 
     public static class Time
