@@ -1,5 +1,5 @@
 // As duas cenas, construídas em código no lugar dos arquivos de cena do motor, com o que os
-// scripts procuram: etiquetas, nomes, quantidades e componentes (../shared/scenes.md).
+// scripts procuram: etiquetas, nomes, quantidades e componentes.
 using System;
 using System.Collections.Generic;
 using System.Linq;

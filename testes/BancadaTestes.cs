@@ -12,7 +12,6 @@ public class BancadaTestes : Jogo
         return No<MicroTubo>(tubo).GetSequencia().ToArray();
     }
 
-    // L1
     [Fact]
     public void FalasDoLaboratorioPainelDeMissaoEVisto()
     {
@@ -30,7 +29,6 @@ public class BancadaTestes : Jogo
         SemExcecao();
     }
 
-    // L2
     [Fact]
     public void PipetaEquipaComAjudaUmaVezVolumePelaRodaEAvisosDaPonteira()
     {
@@ -55,7 +53,6 @@ public class BancadaTestes : Jogo
         SemExcecao();
     }
 
-    // L3
     [Fact]
     public void PonteiraDescartadaTrocadaEContaminada()
     {
@@ -75,7 +72,6 @@ public class BancadaTestes : Jogo
         SemExcecao();
     }
 
-    // L4
     [Fact]
     public void PuxaEPoeNaAmostraNosFrascosENosTubos()
     {
@@ -103,7 +99,6 @@ public class BancadaTestes : Jogo
         SemExcecao();
     }
 
-    // L5
     [Fact]
     public void TuboMostraNumeroECorRenomeiaEVoltaAoSeuLugar()
     {
@@ -125,7 +120,6 @@ public class BancadaTestes : Jogo
         SemExcecao();
     }
 
-    // L6
     [Fact]
     public void SwabPoeOAlgodaoNoTuboEVoltaAoSuporte()
     {
@@ -142,7 +136,6 @@ public class BancadaTestes : Jogo
         SemExcecao();
     }
 
-    // L7
     [Fact]
     public void FrascoAoAlcanceMostraNomeEImagem()
     {
@@ -157,7 +150,6 @@ public class BancadaTestes : Jogo
         Assert.Equal(new[] { "Interfaces.painelSolucoes: oculto" }, nenhum);
     }
 
-    // L8
     [Fact]
     public void TermoblocoCarregaRodaDezSegundosEMarcaUmaVez()
     {
@@ -180,7 +172,6 @@ public class BancadaTestes : Jogo
         SemExcecao();
     }
 
-    // L9
     [Fact]
     public void CentrifugaAbreCarregaAteCincoERodaFechada()
     {
@@ -200,7 +191,6 @@ public class BancadaTestes : Jogo
         SemExcecao();
     }
 
-    // L10
     [Fact]
     public void VortexMarcaDepoisDeCincoSegundosGirandoUmaVezPorCarga()
     {
@@ -219,7 +209,6 @@ public class BancadaTestes : Jogo
         SemExcecao();
     }
 
-    // L11
     [Fact]
     public void PlacaLevaOsTubosAoTermocicladorQueRodaFechado()
     {
@@ -241,7 +230,6 @@ public class BancadaTestes : Jogo
         SemExcecao();
     }
 
-    // L19
     [Fact]
     public void TeclasDasInterfacesFechamPaineisMostramODepuradorESaem()
     {
@@ -263,7 +251,6 @@ public class BancadaTestes : Jogo
         SemExcecao();
     }
 
-    // L20
     [Fact]
     public void ItensNaMaoAparecemEnquantoSeguradosECursorSomeComPipetaOuPausa()
     {
@@ -282,7 +269,6 @@ public class BancadaTestes : Jogo
         SemExcecao();
     }
 
-    // L21
     [Fact]
     public void VidrariaDescarteEEquipamentoPelasChamadasPublicas()
     {

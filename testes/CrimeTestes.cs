@@ -10,7 +10,6 @@ public class CrimeTestes : Jogo
         return Enumerable.Repeat("tecla Tab", n).ToArray();
     }
 
-    // C1
     [Fact]
     public void RodneyFalaSeisLinhasDepoisRosaNoveECadaPainelFecha()
     {
@@ -28,7 +27,6 @@ public class CrimeTestes : Jogo
         SemExcecao();
     }
 
-    // C2
     [Fact]
     public void MirarMostraOTituloEOCliqueColetaUmaVez()
     {
@@ -47,7 +45,6 @@ public class CrimeTestes : Jogo
         SemExcecao();
     }
 
-    // C3
     [Fact]
     public void TresItensForaDasCaixasTrazemOAvisoDeRosaUmaVez()
     {
@@ -63,7 +60,6 @@ public class CrimeTestes : Jogo
         SemExcecao();
     }
 
-    // C4
     [Fact]
     public void AsQuatroCaixasTrazemAsFalasFinaisEF2CarregaOLaboratorio()
     {
@@ -83,7 +79,6 @@ public class CrimeTestes : Jogo
         SemExcecao();
     }
 
-    // C5
     [Fact]
     public void MenuAbrePausaPaginaOCasoEConta()
     {
@@ -103,7 +98,6 @@ public class CrimeTestes : Jogo
         SemExcecao();
     }
 
-    // C6
     [Fact]
     public void ProgressoEmPorcentoEGiroQueParaNaPausa()
     {

@@ -11,7 +11,6 @@ public class EtapasTestes : Jogo
         return new ArrayList(itens);
     }
 
-    // L12
     [Fact]
     public void ExtracaoFeitaNaBancadaPassaPelosQuatroPaineisAteAQuantificacao()
     {
@@ -34,7 +33,6 @@ public class EtapasTestes : Jogo
         SemExcecao();
     }
 
-    // L13
     [Fact]
     public void EspectrofotometroDaNotaAosQuatroTubosEAcabaAExtracao()
     {
@@ -60,7 +58,6 @@ public class EtapasTestes : Jogo
         SemExcecao();
     }
 
-    // L14
     [Fact]
     public void PcrNaPlacaENoTermocicladorTerminaComAsAmostrasAnalisadas()
     {
@@ -83,7 +80,6 @@ public class EtapasTestes : Jogo
         SemExcecao();
     }
 
-    // L15
     [Fact]
     public void FinalMostraAsFalasDeRosaRodneyComOsSuspeitosEADespedida()
     {
@@ -107,7 +103,6 @@ public class EtapasTestes : Jogo
         SemExcecao();
     }
 
-    // L16
     [Fact]
     public void AjudasPreenchemOsTubosPulamEtapasEContam()
     {
@@ -126,7 +121,6 @@ public class EtapasTestes : Jogo
         SemExcecao();
     }
 
-    // L17
     [Fact]
     public void RelatorioPaginaComTabVoltaAoInicioEFechaComEscape()
     {
@@ -146,7 +140,6 @@ public class EtapasTestes : Jogo
         Assert.True(Motor.encerrado);
     }
 
-    // L18
     [Fact]
     public void MenuDoLaboratorioPausaPaginaEConta()
     {
