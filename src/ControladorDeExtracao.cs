@@ -218,7 +218,7 @@ public class ControladorDeExtracao : MonoBehaviour {
 		return this.controladorMicroTubo;
 	}
 
-	public ControladorTermociclador GetControladoTermociclador(){
+	public ControladorTermociclador GetControladorTermociclador(){
 		return this.controladorTermociclador;
 	}
 

@@ -395,7 +395,7 @@ public class ControladorPipeta : MonoBehaviour
     {
 
 
-        return pipeta.GetPonteira().GetEstaContamidada();
+        return pipeta.GetPonteira().GetEstaContaminada();
     }
 
 

@@ -18,7 +18,7 @@ public class ControladorVortex : MonoBehaviour {
 	/// Set once the step is recorded for the current tube and cleared on removal, so each load
 	/// records at most once.
 	/// </summary>
-	bool flag;
+	bool registrou;
 
 	void Update () {
 		
@@ -65,7 +65,7 @@ public class ControladorVortex : MonoBehaviour {
 					// Removing resets spin time, so a tube put back must spin a full 5 seconds
 					// again.
 					this.vortex.TirarConteudo();
-					flag = false;
+					registrou = false;
 					Personagem.EquiparMicrotubo(microTuboVortex);
 					this.microTuboVortex.SetActive(false);
 
@@ -74,7 +74,7 @@ public class ControladorVortex : MonoBehaviour {
 			}
 
 			//passando da etapa do vortex
-			if(vortex.GetTempoGirando()>=5 && this.vortex.GetContemConteudo() && flag == false){
+			if(vortex.GetTempoGirando()>=5 && this.vortex.GetContemConteudo() && registrou == false){
 				ArrayList sequencia = this.microTuboVortex.GetComponent<MicroTubo>().GetSequencia();
 
 				// Empty histories get no step, and a step already last in the history is not added
@@ -82,7 +82,7 @@ public class ControladorVortex : MonoBehaviour {
 				if(sequencia.Count > 0 && sequencia[sequencia.Count-1].Equals("Vortex")==false){
 					this.microTuboVortex.GetComponent<MicroTubo>().AddSequencia("Vortex");
 				}
-				this.flag = true;
+				this.registrou = true;
 			}
 			else if(vortex.GetTempoGirando()<5 && this.vortex.GetContemConteudo()){
 				

@@ -11,7 +11,7 @@ public class Equipamento : MonoBehaviour {
 	/// not run then.
 	/// </summary>
 	public int capacidadeDeItens;
-	private int qtIntens;
+	private int qtItens;
 
 	/// <summary>
 	/// Unity does not run constructors with arguments for components added through AddComponent, so
@@ -21,7 +21,7 @@ public class Equipamento : MonoBehaviour {
 		this.tempo = 0;
 		this.estadoAtual = Estado_Enum.INICIAL;
 		this.capacidadeDeItens = capacidadeDeItens;
-		this.qtIntens = 0;
+		this.qtItens = 0;
 	}
 
 	public void Usar(){
@@ -34,14 +34,14 @@ public class Equipamento : MonoBehaviour {
 	/// Count stays within 0 and capacidadeDeItens.
 	/// </summary>
 	public void InserirVidraria(){
-		if(this.qtIntens < this.capacidadeDeItens){
-			this.qtIntens++;
+		if(this.qtItens < this.capacidadeDeItens){
+			this.qtItens++;
 		}
 	}
 
 	public void RemoverVidraria(){
-		if(this.qtIntens > 0){
-			this.qtIntens --;
+		if(this.qtItens > 0){
+			this.qtItens --;
 		}
 	}
 

@@ -156,15 +156,15 @@ public class Etapa : MonoBehaviour {
 	/// Adds the label only if it is not already present, so each tube counts once.
 	/// </summary>
 	public void ConcluirMicrotubo(int nomeMicrotubo){
-		bool flag = false;
+		bool jaConcluido = false;
 
 		for(int i =0; i<this.nomeMicrotubosConcluidos.Count; i++){
 			if(nomeMicrotubo.Equals(this.nomeMicrotubosConcluidos[i])){
-				flag = true;
+				jaConcluido = true;
 			}
 		}
 
-		if(flag == false){
+		if(jaConcluido == false){
 			this.nomeMicrotubosConcluidos.Add(nomeMicrotubo);
 		}
 	}

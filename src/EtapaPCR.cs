@@ -132,7 +132,7 @@ public class EtapaPCR : MonoBehaviour
     public void SetUp()
     {
 
-        GameObject[] equipamentos = poolObjects.microTuboExternoMesa;
+        GameObject[] microtubosMesa = poolObjects.microTuboExternoMesa;
         quest.AtualizarTitulo("PCR");
         quest.AtualizarSubtitulo("Termociclador");
         quest.LimparEtapas();
@@ -152,10 +152,10 @@ public class EtapaPCR : MonoBehaviour
         posicao.z = -3.296f;
         GameObject.FindGameObjectWithTag("EquipamentosExtracao").transform.localPosition = posicao;
 
-        for (int i = 0; i < equipamentos.Length; i++)
+        for (int i = 0; i < microtubosMesa.Length; i++)
         {
 
-            MicroTubo mt = equipamentos[i].GetComponent<MicroTubo>();
+            MicroTubo mt = microtubosMesa[i].GetComponent<MicroTubo>();
 
             if (mt != null)
             {
@@ -166,7 +166,7 @@ public class EtapaPCR : MonoBehaviour
                 if (i < 4)
                 {
 
-                    microtubos[i] = equipamentos[i];
+                    microtubos[i] = microtubosMesa[i];
                     microtubos[i].SetActive(true);
 
                     mt.Inicializar();
@@ -182,12 +182,12 @@ public class EtapaPCR : MonoBehaviour
                 else
                 {
 
-                    microtubosPCR[i - 4] = equipamentos[i];
+                    microtubosPCR[i - 4] = microtubosMesa[i];
                     microtubosPCR[i - 4].SetActive(true);
 
                     mt.Inicializar();
                     mt.SetNomeMicrotubo(i - 3);
-                    equipamentos[i].SetActive(true);
+                    microtubosMesa[i].SetActive(true);
 
 
                 }

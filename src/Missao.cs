@@ -38,7 +38,7 @@ public class Missao : MonoBehaviour
         // The PCR stage reuses the extraction's tube and thermocycler controllers, so the
         // extraction must be initialized first.
         etapaPCR.Inicializar(poolObjects, bancoTexturas, passoExtracaoDNA.GetControladorExtracao().GetControladorMicroTubo(),
-                passoExtracaoDNA.GetControladorExtracao().GetControladoTermociclador());
+                passoExtracaoDNA.GetControladorExtracao().GetControladorTermociclador());
 
 
 

@@ -45,7 +45,7 @@ public class Pipeta : Consumiveis
     }
     
     public bool GetEstaContaminada() {
-        return this.objPonteira.GetEstaContamidada();
+        return this.objPonteira.GetEstaContaminada();
     }
 
     /// <summary>

@@ -57,7 +57,7 @@ public class Ponteira : Consumiveis
         }
     }
 
-    public bool GetEstaContamidada() {
+    public bool GetEstaContaminada() {
         return this.estaContaminada;
     }
 

@@ -298,7 +298,7 @@ public class BancadaTestes : Jogo
         Assert.Equal((3, 0), (cheia, vidraria.conteudo));
         Assert.Equal((10, 0), (aceitos.Sum(), aceitos.Last()));
         Assert.Equal(10, descarte.ChekarLixo());
-        Assert.Equal(2, Privado<int>(equipamento, "qtIntens"));
+        Assert.Equal(2, Privado<int>(equipamento, "qtItens"));
         Assert.Equal((0.02f, Equipamento.Estado_Enum.EMUSO), umQuadro);
         Assert.True(Privado<float>(equipamento, "tempo") > 1f);
         Assert.Equal(Equipamento.Estado_Enum.FIM, Privado<Equipamento.Estado_Enum>(equipamento, "estadoAtual"));

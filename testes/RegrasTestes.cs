@@ -54,14 +54,14 @@ public class RegrasTestes : Jogo
         ponteira.Extrair("sangue");
         ponteira.Injetar();
         ponteira.Extrair("sangue");
-        bool mesmo = ponteira.GetEstaContamidada();
+        bool mesmo = ponteira.GetEstaContaminada();
         ponteira.Injetar();
         ponteira.Extrair("liquidoAzul");
-        bool outro = ponteira.GetEstaContamidada();
+        bool outro = ponteira.GetEstaContaminada();
         ponteira.DesativarPonteira();
 
         Assert.Equal((false, false, true), (vaziaInjeta, mesmo, outro));
-        Assert.False(ponteira.GetEstaContamidada() || ponteira.GetFoiUtilizada() || ponteira.GetTemLiquido());
+        Assert.False(ponteira.GetEstaContaminada() || ponteira.GetFoiUtilizada() || ponteira.GetTemLiquido());
     }
 
     [Fact]
