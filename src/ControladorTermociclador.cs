@@ -5,13 +5,13 @@ public class ControladorTermociclador : MonoBehaviour {
 
 	public Termociclador termociclador;
 	public GameObject objTermociclador;
+	public GameObject placaTermociclador;
+	public GameObject [] mtTermociclador;
+	public Animator animador;
 	/// <summary>
 	/// Holds up to 4 tubes; qtMicrotubos indexes both the count and the next free slot in
 	/// mtTermociclador.
 	/// </summary>
-	public GameObject placaTermociclador;
-	public GameObject [] mtTermociclador;
-	public Animator animador;
 	private int qtMicrotubos; //deve trabalhar com a relação de não mais que 4 microtubos dentro do termociclador
 	/// <summary>
 	/// Set when a run starts; makes the run record the step only once per run.

@@ -11,13 +11,13 @@ using UnityEngine.UI;
 
 
 
+/// <summary>
+/// Runs the extraction as two step lists: etapa (12 steps) then etapaFinal (7 steps), followed
+/// by quantification at the spectrophotometer.
+/// </summary>
 public class PassoExtracaoDNA : MonoBehaviour
 {
 
-    /// <summary>
-    /// Runs the extraction as two step lists: etapa (12 steps) then etapaFinal (7 steps), followed
-    /// by quantification at the spectrophotometer.
-    /// </summary>
     private ControladorDeExtracao controladorExtracao;
     private Quest quest;
     private Etapa etapa;
