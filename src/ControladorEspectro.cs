@@ -155,7 +155,7 @@ public class ControladorEspectro : MonoBehaviour
 
             for (int i = 0; i < erro1.Count; i++)
             {
-                errosGerais.Add((int)(erro1[i]));
+                errosGerais.Add(erro1[i]);
             }
 
 
@@ -163,7 +163,7 @@ public class ControladorEspectro : MonoBehaviour
             for (int j = 0; j < erro2.Count; j++)
             {
 
-                errosGerais.Add(((int)erro2[j]) + 11);
+                errosGerais.Add((int)erro2[j] + 11);
 
             }
             passouEtapa2 = completouEtapa2;
@@ -339,7 +339,7 @@ public class ControladorEspectro : MonoBehaviour
         bool jaCadastrado = false;
         for (int i = 0; i < mtCadastrados.Count; i++)
         {
-            if ((int)(mtCadastrados[i]) == this.nomeMicrotubo)
+            if ((int)mtCadastrados[i] == this.nomeMicrotubo)
             {
                 jaCadastrado = true;
             }

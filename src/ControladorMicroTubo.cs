@@ -43,7 +43,7 @@ public class ControladorMicroTubo : MonoBehaviour
 
     }
 
-    public string ArrayToString(System.Collections.ArrayList lista) {
+    public string ArrayToString(ArrayList lista) {
         string listaString = "";
         if(lista.Count == 0) {
             return listaString;
@@ -252,7 +252,7 @@ public class ControladorMicroTubo : MonoBehaviour
         return microtubo.Length;
     }
 
-    public System.Collections.ArrayList GetSequencia(int index) {
+    public ArrayList GetSequencia(int index) {
         return this.microtubo[index].GetSequencia();
     }
 
@@ -298,13 +298,13 @@ public class ControladorMicroTubo : MonoBehaviour
                 if(Input.GetKeyUp(KeyCode.Keypad1) || Input.GetKeyUp(KeyCode.Alpha1)) {
                     Debug.Log("Você renomeou para 1 o microtubo: " + micro);
                     this.microtubo[micro].SetNomeMicrotubo(1);
-                } else if ((Input.GetKeyUp(KeyCode.Keypad2) || Input.GetKeyUp(KeyCode.Alpha2))) {
+                } else if (Input.GetKeyUp(KeyCode.Keypad2) || Input.GetKeyUp(KeyCode.Alpha2)) {
                     Debug.Log("Você renomeou para 2 o microtubo: " + micro);
                     this.microtubo[micro].SetNomeMicrotubo(2);
-                } else if ((Input.GetKeyUp(KeyCode.Keypad3) || Input.GetKeyUp(KeyCode.Alpha3))) {
+                } else if (Input.GetKeyUp(KeyCode.Keypad3) || Input.GetKeyUp(KeyCode.Alpha3)) {
                     Debug.Log("Você renomeou para 3 o microtubo: " + micro);
                     this.microtubo[micro].SetNomeMicrotubo(3);
-                } else if ((Input.GetKeyUp(KeyCode.Keypad4) || Input.GetKeyUp(KeyCode.Alpha4))) {
+                } else if (Input.GetKeyUp(KeyCode.Keypad4) || Input.GetKeyUp(KeyCode.Alpha4)) {
                     Debug.Log("Você renomeou para 4 o microtubo: " + micro);
                     this.microtubo[micro].SetNomeMicrotubo(4);
                 }

@@ -29,7 +29,7 @@ public class ControladorPipeta : MonoBehaviour
     /// Volume has two settings, 10.3 and 20.6; the scroll wheel steps between them by 10.3 and
     /// starts at the upper one.
     /// </summary>
-    private float volumeProgramado = (float)20.6;
+    private float volumeProgramado = 20.6f;
 
     private void Update()
     {
@@ -41,11 +41,11 @@ public class ControladorPipeta : MonoBehaviour
         if (Input.GetAxis("Mouse ScrollWheel") > 0 && pipeta.GetEmUso() && volumeProgramado < 20.6)
         { // forward
 
-            volumeProgramado += (float)10.3;
+            volumeProgramado += 10.3f;
         }
-        if (Input.GetAxis("Mouse ScrollWheel") < 0 && pipeta.GetEmUso() && volumeProgramado > (float)10.3)
+        if (Input.GetAxis("Mouse ScrollWheel") < 0 && pipeta.GetEmUso() && volumeProgramado > 10.3f)
         { // backwards
-            volumeProgramado -= (float)10.3;
+            volumeProgramado -= 10.3f;
         }
 
 
@@ -239,7 +239,7 @@ public class ControladorPipeta : MonoBehaviour
                 {
                     // Equipping requires empty hands; unequipping requires this pipette to be the
                     // held item, so E near the rack toggles.
-                    if (!pipeta.GetEmUso() && !(Personagem.itemEquipado))
+                    if (!pipeta.GetEmUso() && !Personagem.itemEquipado)
                     {
                         objPipeta.SetActive(true);
                         objPipetaMesa.SetActive(false);

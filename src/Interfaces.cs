@@ -353,17 +353,17 @@ public class Interfaces : MonoBehaviour
                 this.nomeSolucao.gameObject.SetActive(true);
                 if (nomeSolucao.Equals("SolucaoLiseProteica"))
                     this.nomeSolucao.text = "Solução de Lise Proteica";
-                else if(nomeSolucao == ("SolucaoPrecipitacao"))
+                else if(nomeSolucao == "SolucaoPrecipitacao")
                     this.nomeSolucao.text = "Solução de Precipitação";
-                else if (nomeSolucao == ("SolucaoLiseCelular"))
+                else if (nomeSolucao == "SolucaoLiseCelular")
                     this.nomeSolucao.text = "Solução de Lise Celular";
-                else if (nomeSolucao == ("SolucaoEthanol"))
+                else if (nomeSolucao == "SolucaoEthanol")
                     this.nomeSolucao.text = "Ethanol";
-                else if (nomeSolucao == ("SolucaoRNAse"))
+                else if (nomeSolucao == "SolucaoRNAse")
                     this.nomeSolucao.text = "Solução de RNAse";
-                else if (nomeSolucao == ("SolucaoIsopropanol"))
+                else if (nomeSolucao == "SolucaoIsopropanol")
                     this.nomeSolucao.text = "Solucao de Isopropanol";
-                else if (nomeSolucao == ("SolucaoReidratacaoDNA"))
+                else if (nomeSolucao == "SolucaoReidratacaoDNA")
                     this.nomeSolucao.text = "Solucao de Reidratação do DNA";
             }
             else

@@ -143,7 +143,7 @@ public class MicroTubo : Consumiveis
         if(sangue > azul) {
             return "sangue";
         }
-        if (((sangue == 0) || ((azul >= sangue) && (azul != 0)))) {
+        if (sangue == 0 || (azul >= sangue && azul != 0)) {
             return "liquidoAzul";
         }
         return "";
@@ -208,7 +208,7 @@ public class MicroTubo : Consumiveis
         this.sequenciaTotal = sequenciaFake;
     }
 
-    public string ArrayToString(System.Collections.ArrayList lista) {
+    public string ArrayToString(ArrayList lista) {
         string listaString = "";
         if (lista.Count == 0) {
             return listaString;

@@ -100,15 +100,13 @@ public class Personagem : MonoBehaviour //Script que dá os metodos de interaç�
     public static void EquiparPlaca(int qtMicrotubos)
     {
         Debug.Log(qtMicrotubos);
-        int aux = 0;
         // The loop always covers four slots: qtMicrotubos 2 turns slots 0 and 1 on and slots 2 and
         // 3 off; a value of 4 or more turns all on, and 0 or less turns all off.
         for(int i = 0; i < 4; i++)
         {
-            if (aux < qtMicrotubos)
+            if (i < qtMicrotubos)
             {
                 mtPlacaPCR[i].SetActive(true);
-                aux++;
             }
             else
                 mtPlacaPCR[i].SetActive(false);
